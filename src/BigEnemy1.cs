@@ -62,7 +62,7 @@ public class BigEnemy1 : MonoBehaviour
         else if(hit_name == "Left")
         {
             moveX *= -1;
-            roll *= -Mathf.Abs(roll);
+            roll = -Mathf.Abs(roll);
             animation.Play("bound");
         }
         else if (hit_name == "Top")

@@ -58,7 +58,7 @@ public class CameraMoveTurn: MonoBehaviour{
 
 		if(!turnBoo){
 			
-			dir=(GoalPosi-transform.position).normalized;
+			dir=(GoalPosi-Kamera.transform.position).normalized;
 			Kamera.transform.position=Kamera.transform.position + dir * speed;
 			
 			// Arrival counts within 1.5 units. Update stays off while Uturn waits.

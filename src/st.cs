@@ -35,7 +35,12 @@ public class St : MonoBehaviour {
 	St_SitudoInt = 1;
 	St_GoldInt = 0f;
 	St_ScoreInt = 0;
+	gameovera = false;
 	St_SitudoNow = Situdo_int;
+	}
+	
+	void MoveStopKan (bool boo) {
+		_player.SendMessage("MoveStopKan", boo, SendMessageOptions.DontRequireReceiver);
 	}
 	
 	/// <summary>

@@ -232,12 +232,33 @@ public class status_ngui_manager : MonoBehaviour
 	
 	public void menu_button2 ()
 	{
+		loading_exit ("menu");
+	}
+	
+	public void repeat_button2 ()
+	{
+		loading_exit (Application.loadedLevelName);
+	}
+	
+	public void nextstage_button2 ()
+	{
+		loading_exit ((int.Parse (Application.loadedLevelName) + 1).ToString ());
+	}
+	
+	void loading_exit (string str)
+	{
 		poause_now.SetActiveRecursively (false);
 		gameover.SetActiveRecursively (false);
 		gamecomp.SetActiveRecursively (false);
 		St._player.SetActiveRecursively (false);
 		
 		block_collider.SetActiveRecursively (true);
-		St.Stobj.SendMessage ("loading_start", "menu", (SendMessageOptions)1);
+		St.Stobj.SendMessage ("loading_start", str, (SendMessageOptions)1);
+	}
+	
+	public void gameover_on2 ()
+	{
+		St.gameovera = true;
+		gameover.SetActiveRecursively (true);
 	}
 }
