@@ -43,7 +43,7 @@ public static class Scenes
 		return go;
 	}
 
-	static void Title ()
+	public static void Title ()
 	{
 		TitleLogo logo = Add<TitleLogo> (Obj ("TitleLogo"));
 		logo.Sprite = Add<UISprite> (logo.gameObject);
@@ -59,7 +59,7 @@ public static class Scenes
 		Button<TitleSkip> ("TitleSkip", null).GetComponent<TitleSkip> ().loading_auto = tm.load;
 	}
 
-	static void Menu ()
+	public static void Menu ()
 	{
 		Add<prefas> (Obj ("prefas")).gametitle = "mold";
 		GameObject root = Obj ("menu_ngui");
@@ -95,7 +95,7 @@ public static class Scenes
 	}
 
 	// A side-scrolling stage; the scene's name is its number.
-	static void Stage ()
+	public static void Stage ()
 	{
 		GameObject stobj = Obj ("St");
 		St st = Add<St> (stobj);
