@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -103,32 +104,40 @@ namespace UnityEngine
 		public static void DrawTexture (Rect position, Texture image) { Host.drawn.Add (image); }
 	}
 
-	// A real HTTP GET, through the proxy that the http_proxy setting names; it completes before
-	// the constructor returns, so a coroutine that yields it goes on in the next frame.
+	// A real HTTP GET, through the proxy that the http_proxy setting names, on a background task;
+	// a coroutine that yields it goes on once it is done.
 	public class WWW
 	{
 		public readonly string url;
-		public readonly string error;
-		public readonly byte[] bytes = new byte[0];
-		public bool isDone { get { return true; } }
+		string _error;
+		byte[] _bytes = new byte[0];
+		readonly Task task;
 
 		public WWW (string url)
 		{
 			this.url = url;
+			task = Task.Run ((Action)Get);
+		}
+
+		void Get ()
+		{
 			string proxy = Environment.GetEnvironmentVariable ("http_proxy");
 			var handler = new HttpClientHandler { UseProxy = !string.IsNullOrEmpty (proxy) };
 			if (handler.UseProxy) handler.Proxy = new WebProxy (proxy);
 			try {
 				using (var client = new HttpClient (handler) { Timeout = TimeSpan.FromSeconds (10) })
 				using (HttpResponseMessage response = client.GetAsync (url).GetAwaiter ().GetResult ()) {
-					if (response.IsSuccessStatusCode) bytes = response.Content.ReadAsByteArrayAsync ().GetAwaiter ().GetResult ();
-					else error = (int)response.StatusCode + " " + response.ReasonPhrase;
+					if (response.IsSuccessStatusCode) _bytes = response.Content.ReadAsByteArrayAsync ().GetAwaiter ().GetResult ();
+					else _error = (int)response.StatusCode + " " + response.ReasonPhrase;
 				}
 			} catch (Exception e) {
-				error = e.GetBaseException ().Message;
+				_error = e.GetBaseException ().Message;
 			}
 		}
 
+		public bool isDone { get { return task.IsCompleted; } }
+		public string error { get { return isDone ? _error : null; } }
+		public byte[] bytes { get { return isDone ? _bytes : new byte[0]; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString (bytes); } }
 		public Texture2D texture { get { return new Texture2D (bytes); } }
 		public static string EscapeURL (string s) { return WebUtility.UrlEncode (s); }

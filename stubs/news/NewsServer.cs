@@ -21,8 +21,10 @@ public class NewsServer
 		listener = new TcpListener (IPAddress.Loopback, port);
 		listener.Start ();
 		this.port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		Task.Run (Serve);
 	}
+
+	// Requests wait on the listening port until the server starts answering.
+	public void Start () { Task.Run (Serve); }
 
 	public string proxy { get { return "http://127.0.0.1:" + port; } }
 	public void Stop () { listener.Stop (); }
@@ -60,6 +62,7 @@ public class NewsServer
 	static void Main (string[] args)
 	{
 		NewsServer server = new NewsServer (Path.Combine (AppContext.BaseDirectory, "www"), args.Length > 0 ? int.Parse (args[0]) : 8080);
+		server.Start ();
 		Console.WriteLine ("news server on " + server.proxy + " (set http_proxy to it)");
 		Thread.Sleep (Timeout.Infinite);
 	}
