@@ -14,7 +14,7 @@ public abstract class GameTest : IDisposable
 		St.gameovera = St.muteki_boo = St.jumpbutton = St.sora_jump = false;
 	}
 
-	public virtual void Dispose () { Assert.Empty (Host.errors); }
+	public virtual void Dispose () { Assert.True (Host.errors.Count == 0, string.Join ("\n", Host.errors)); }
 
 	// Registers a scene built by build (before the game's own), and loads it.
 	protected static void Play (string name, Action build)
