@@ -142,7 +142,7 @@ namespace UnityEngine
 		public bool loop;
 		public readonly List<AudioClip> oneShots = new List<AudioClip> ();
 		bool playing;
-		float started;
+		double started;
 
 		public bool isPlaying {
 			get { return playing && (loop || clip == null || Host.realtime - started < clip.length); }

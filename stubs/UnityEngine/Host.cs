@@ -20,7 +20,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>> ();
 		static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]> ();
 		internal static object pendingLevel;
-		internal static float realtime;
+		internal static double realtime, clock;
 
 		public static float frameTime = 0.02f;
 		public static int frame;
@@ -40,7 +40,7 @@ namespace UnityEngine
 			objects.Clear (); destroyQueue.Clear (); loads.Clear (); coroutines.Clear (); scenes.Clear ();
 			touches.Clear (); openedUrls.Clear (); log.Clear (); errors.Clear (); drawn.Clear ();
 			pendingLevel = null; guiClick = null; building = Building.None;
-			frame = 0; realtime = 0; Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
+			frame = 0; realtime = 0; clock = 0; Time.deltaTime = 0; Time.timeScale = 1;
 			language = SystemLanguage.English; debugBuild = false; screenWidth = 800; screenHeight = 480;
 			Application.loadedLevelName = ""; Application.loadedLevel = -1;
 			PlayerPrefs.DeleteAll ();
@@ -85,7 +85,7 @@ namespace UnityEngine
 			frame++;
 			realtime += frameTime;
 			Time.deltaTime = frameTime * Time.timeScale;
-			Time.time += Time.deltaTime;
+			clock += (double)frameTime * Time.timeScale;
 			foreach (MonoBehaviour mb in Live ())
 				if (!mb.started && Live (mb)) { mb.started = true; Call (mb, "Start", null, false); }
 			foreach (MonoBehaviour mb in Live ())
@@ -334,13 +334,13 @@ namespace UnityEngine
 			}
 			co.waiting = co.routine.Current;
 			WaitForSeconds w = co.waiting as WaitForSeconds;
-			if (w != null) co.until = Time.time + w.seconds;
+			if (w != null) co.until = clock + w.seconds;
 		}
 
 		static bool Ready (Coroutine co)
 		{
 			object w = co.waiting;
-			if (w is WaitForSeconds) return Time.time >= co.until - 1e-5f;
+			if (w is WaitForSeconds) return clock >= co.until - 1e-6;
 			if (w is WWW) return ((WWW)w).isDone;
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
 			if (w is Coroutine) return ((Coroutine)w).done;

@@ -245,7 +245,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal object waiting;
-		internal float until;
+		internal double until;
 		internal int ranFrame = -1;
 		internal bool done;
 	}

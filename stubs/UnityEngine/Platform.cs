@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time { get; internal set; }
+		public static float time { get { return (float)Host.clock; } }
 		public static float deltaTime { get; internal set; }
 		public static float timeScale = 1;
 	}
