@@ -24,6 +24,8 @@ static class Program
 
 		Host.Frame ();
 		Show ("next stage label", Get<UILabel> ("NextLabel").text);
+		Console.WriteLine ("tap twtter");
+		Host.Click (Host.Find ("twtter"));
 		Console.WriteLine ("tap next_button");
 		Host.Click (Host.Find ("next_button"));
 		Host.Frame ();

@@ -43,4 +43,5 @@ public class Probe : MonoBehaviour
 	void HitOnTrigger () { got.Add ("HitOnTrigger"); }
 	void pepper_get (string name) { got.Add ("pepper_get " + name); }
 	void TimeResetKan () { got.Add ("TimeResetKan"); }
+	void RigidFall_BGM1 (string name) { got.Add ("RigidFall_BGM1 " + name); }
 }

@@ -72,8 +72,13 @@ public class PiecesTests : GameTest
 		Assert.InRange (icon.transform.position.y - block.transform.position.y, 0.5f, 0.7f);
 		Find ("holder").SendMessage ("visible_on");
 
+		Probe st = Add<Probe> (Find ("St"));
 		Host.Collide (block, Find ("enemy"), new Vector3 (0.3f, 0.39f, 0));
+		Host.Collide (block, Find ("view"), new Vector3 (0, 2.9f, 0));
 		Assert.Empty (Enemy.got);
+		Assert.Empty (st.got);
+		Host.Collide (block, Find ("view"), new Vector3 (0, -3, 0));
+		Assert.Equal (new[] { "RigidFall_BGM1 block" }, st.got);
 		Host.Collide (block, Find ("enemy"), new Vector3 (0, 0.4f, 0));
 		Host.Collide (Find ("push_block"), Find ("enemy"), new Vector3 (-0.5f, 0, 0));
 		Assert.Equal (new[] { "enemy_dead", "enemy_dead" }, Enemy.got);
