@@ -40,6 +40,7 @@ public class Probe : MonoBehaviour
 	void BuyYesKan () { got.Add ("BuyYesKan"); }
 	void enemy_dead () { got.Add ("enemy_dead"); }
 	void player_jumpBgm1 () { got.Add ("player_jumpBgm1"); }
+	void PlayerRun_BGM1 () { got.Add ("PlayerRun_BGM1"); }
 	void HitOnTrigger () { got.Add ("HitOnTrigger"); }
 	void pepper_get (string name) { got.Add ("pepper_get " + name); }
 	void TimeResetKan () { got.Add ("TimeResetKan"); }

@@ -23,6 +23,8 @@ public class StageTests : GameTest
 		St.St_GoldInt = 5;
 		Stage ("28");
 		Assert.Equal ("STAGE SP-3", Get<UILabel> ("StageLabel").text);
+		Assert.Equal ("Situdo_eu", Get<UISprite> ("SitudoImg").spriteName);
+		Assert.Equal ("Earned gold", Get<UILabel> ("GoldIntLabel").text);
 		Assert.Equal (0, St.St_GoldInt);
 		Assert.Equal (6, St.CoinKakuritu[39]);
 		Assert.Same (Player, St._player);
@@ -38,19 +40,25 @@ public class StageTests : GameTest
 		Assert.NotNull (Find ("ani_start"));
 		Host.Run (0.2f);
 		Assert.Null (Find ("ani_start"));
+		Host.language = SystemLanguage.Korean;
 		Stage ("5");
 		Assert.Equal ("STAGE 1-BOSS", Get<UILabel> ("StageLabel").text);
+		Assert.Equal ("", Get<UISprite> ("SitudoImg").spriteName);
+		Assert.Equal ("획득한 골드", Get<UILabel> ("GoldIntLabel").text);
 	}
 
 	[Fact]
 	public void S2_touches_steer_ramp_turn_and_stop ()
 	{
 		Stage ("1");
+		Probe probe = Add<Probe> (Find ("St"));
 		Free ();
 		Host.touches.Add (right);
 		Host.Frame ();
 		float step1 = X;
 		Host.Frames (12);
+		Assert.True (Get<ParticleSystem> ("run").enableEmission);
+		Assert.Equal (new[] { "PlayerRun_BGM1" }, probe.got);
 		Assert.True (X - step1 > 12 * step1);
 		Assert.Equal (141 / 255f, Control.M_right.color.r);
 		Assert.Equal (1f, Get<Animator> ("animator").GetFloat ("movex"), 3);
@@ -66,6 +74,7 @@ public class StageTests : GameTest
 		x = X;
 		Host.Frame ();
 		Assert.Equal (x, X);
+		Assert.False (Get<ParticleSystem> ("run").enableEmission);
 		St.Stobj.SendMessage ("MoveStopKan", true);
 		Host.touches[0] = right;
 		Host.Frames (10);

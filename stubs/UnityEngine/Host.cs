@@ -218,7 +218,7 @@ namespace UnityEngine
 				var was = ActiveStates (go);
 				foreach (GameObject g in was.Keys) g.activeSelf = false;
 				ActiveChanged (was);
-				foreach (GameObject g in was.Keys) { g.destroyed = true; objects.Remove (g); }
+				foreach (GameObject g in was.Keys) { g.destroyed = true; g.components.ForEach (c => c.destroyed = true); objects.Remove (g); }
 				if (go.transform.parent != null) go.transform.parent.children.Remove (go.transform);
 				return;
 			}

@@ -8,8 +8,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
-		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
-		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
 		public override string ToString () { return string.Format ("({0:F1}, {1:F1})", x, y); }
 	}
 
@@ -21,7 +19,6 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
 		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
-		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
 
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
 		public Vector3 normalized {
@@ -89,8 +86,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random ();
-		public static int seed { set { random = new System.Random (value); } }
+		static readonly System.Random random = new System.Random ();
 		// The int form leaves max out; the float form takes both ends.
 		public static int Range (int min, int max) { return max <= min ? min : random.Next (min, max); }
 		public static float Range (float min, float max) { return min + (float)random.NextDouble () * (max - min); }

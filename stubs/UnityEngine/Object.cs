@@ -30,12 +30,6 @@ namespace UnityEngine
 			return clone;
 		}
 
-		public static Object Instantiate (Object original)
-		{
-			GameObject go = (GameObject)original;
-			return Instantiate (go, go.transform.position, go.transform.rotation);
-		}
-
 		// As in the engine, a destroyed object compares equal to null.
 		public static bool operator == (Object a, Object b)
 		{
