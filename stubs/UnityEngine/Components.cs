@@ -43,7 +43,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+	public enum ForceMode { Force = 0 }
 
 	public class Rigidbody : Component
 	{
@@ -56,7 +56,7 @@ namespace UnityEngine
 		public void AddForce (Vector3 force, ForceMode mode)
 		{
 			if (isKinematic) return;
-			velocity = velocity + (mode == ForceMode.Force ? force * (0.02f / mass) : force / mass);
+			velocity = velocity + force * (0.02f / mass);
 		}
 		public bool IsSleeping () { return !awake && velocity.magnitude == 0; }
 		public void WakeUp () { awake = true; }
@@ -154,7 +154,6 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public string name;
 		public float speed = 1;
 	}
 
@@ -167,7 +166,7 @@ namespace UnityEngine
 		public AnimationState this [string name] {
 			get {
 				AnimationState s;
-				if (!states.TryGetValue (name, out s)) states[name] = s = new AnimationState { name = name };
+				if (!states.TryGetValue (name, out s)) states[name] = s = new AnimationState ();
 				return s;
 			}
 		}
