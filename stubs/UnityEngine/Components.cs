@@ -140,7 +140,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public readonly List<AudioClip> oneShots = new List<AudioClip> ();
 		bool playing;
 		double started;
 
@@ -149,7 +148,7 @@ namespace UnityEngine
 		}
 		public void Play () { playing = true; started = Host.realtime; }
 		public void Stop () { playing = false; }
-		public void PlayOneShot (AudioClip clip) { oneShots.Add (clip); }
+		public void PlayOneShot (AudioClip clip) {}
 	}
 
 	public class AnimationState
