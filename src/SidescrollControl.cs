@@ -85,7 +85,7 @@ public class SidescrollControl : MonoBehaviour {
 		bool le = true;
 		///shake
 		time_update += Time.deltaTime;
-        	if (time_update >= 0.02f){
+        	while (time_update >= 0.02f){
         	time_update-= 0.02f;
 		
 		
@@ -162,7 +162,7 @@ public class SidescrollControl : MonoBehaviour {
 			else {
 				// Gravity accumulates into velocity.y only in the air; velocity is zeroed after
 				// Move whenever grounded.
-				velocity.y += Physics.gravity.y*Time.deltaTime * jump_gravity;
+				velocity.y += Physics.gravity.y*0.02f * jump_gravity;
 				move.x *= inAirMultiplier;	//if in air
 			}
 		
@@ -181,9 +181,9 @@ public class SidescrollControl : MonoBehaviour {
 			move.y += _gravity;
 			
 			
-			// Everything above is per second; scaling here turns it into this frame's
+			// Everything above is per second; scaling here turns it into this tick's
 			// displacement.
-			move *= Time.deltaTime;
+			move *= 0.02f;
 
 			if(Mathf.Abs(MoveSkin) >= 0.8f && character.isGrounded == le){
 			player_run.enableEmission = true;	
@@ -202,7 +202,7 @@ public class SidescrollControl : MonoBehaviour {
 			
 			animator.movey(velocity.y);
 			animator.movex(Mathf.Abs(MoveSkin));
-			timepush += Time.deltaTime;
+			timepush += 0.02f;
 			if(timepush >= 0.2f){
 			animator.push(false);	
 			}
@@ -289,7 +289,7 @@ public class SidescrollControl : MonoBehaviour {
          		Rbody = hit.collider.attachedRigidbody;
          		if ((character.collisionFlags & CollisionFlags.Sides) != 0) {
 					
-					whidetime += Time.deltaTime;
+					whidetime += 0.02f;
 		        	// Side pushes apply force at most once per 0.03 s of contact time, scaled by
 		        	// stick input.
 		        	if (whidetime >= 0.03f){

@@ -40,7 +40,7 @@ namespace UnityEngine
 			objects.Clear (); destroyQueue.Clear (); loads.Clear (); coroutines.Clear (); scenes.Clear ();
 			touches.Clear (); openedUrls.Clear (); log.Clear (); errors.Clear (); drawn.Clear ();
 			pendingLevel = null; guiClick = null; building = Building.None;
-			frame = 0; realtime = 0; clock = 0; Time.deltaTime = 0; Time.timeScale = 1;
+			frame = 0; realtime = 0; clock = 0; frameTime = 0.02f; Time.deltaTime = 0; Time.timeScale = 1;
 			language = SystemLanguage.English; debugBuild = false; screenWidth = 800; screenHeight = 480;
 			Application.loadedLevelName = ""; Application.loadedLevel = -1;
 			PlayerPrefs.DeleteAll ();
