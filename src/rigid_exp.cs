@@ -44,9 +44,9 @@ public class rigid_exp : MonoBehaviour {
 		iconPos.y = iconPos.y+Mathf.Sin(Time.time*3)*0.07f;
 		catch_icon.transform.position = iconPos;
 
-		// A thrown, moving or exploding block (tag "push") never shows the icon and restarts the
-		// timer.
-		if(Mathf.Abs(rigidbody.velocity.x) > 0.3f || Mathf.Abs(rigidbody.velocity.y) > 0.3f || this.gameObject.tag != "rigidbody"){
+		// A thrown, moving, exploding (tag "push") or hidden block never shows the icon and restarts
+		// the timer.
+		if(Mathf.Abs(rigidbody.velocity.x) > 0.3f || Mathf.Abs(rigidbody.velocity.y) > 0.3f || this.gameObject.tag != "rigidbody" || !renderer.enabled){
 			catch_icon.SetActiveRecursively(false);	
 			time_cach = 0;
 		}else{

@@ -34,9 +34,9 @@ public class rigidbody_ikada : MonoBehaviour {
 		iconPos.y = iconPos.y+Mathf.Sin(Time.time*3)*0.07f;
 		catch_icon.transform.position = iconPos;
 
-		// Any speed over 0.3 or any tag other than "rigidbody" hides the icon and restarts the
-		// 1.5-second timer.
-		if(Mathf.Abs(rigidbody.velocity.x) > 0.3f || Mathf.Abs(rigidbody.velocity.y) > 0.3f || this.gameObject.tag != "rigidbody"){
+		// Any speed over 0.3, any tag other than "rigidbody" or a hidden block hides the icon and
+		// restarts the 1.5-second timer.
+		if(Mathf.Abs(rigidbody.velocity.x) > 0.3f || Mathf.Abs(rigidbody.velocity.y) > 0.3f || this.gameObject.tag != "rigidbody" || !renderer.enabled){
 			catch_icon.SetActiveRecursively(false);	
 			time_cach = 0;
 		}else{

@@ -62,9 +62,11 @@ public class PiecesTests : GameTest
 		GameObject block = Find ("block");
 		Assert.False (block.renderer.enabled);
 		Assert.True (block.rigidbody.isKinematic);
+		GameObject icon = block.GetComponent<rigidbody> ().catch_icon;
+		Host.Run (1.6f);
+		Assert.False (icon.activeInHierarchy || Get<rigidbody_ikada> ("raft_block").catch_icon.activeInHierarchy || Get<rigid_exp> ("exp_block").catch_icon.activeInHierarchy);
 		block.SendMessage ("visible_on");
 		Assert.True (block.renderer.enabled && !block.rigidbody.isKinematic);
-		GameObject icon = block.GetComponent<rigidbody> ().catch_icon;
 		Host.Run (1.4f);
 		Assert.False (icon.activeInHierarchy);
 		Host.Run (0.2f);
