@@ -44,7 +44,8 @@ public class St : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Main is not a Unity message name; these statics are set only if Main is invoked elsewhere.
+	/// The engine calls Main right after Awake, as it does the top-level code of the converted
+	/// scripts; it sets the statics that the other scripts read.
 	/// </summary>
 	void Main () {
 	Stobj = transform.gameObject;
