@@ -76,6 +76,10 @@ public class enemy1 : MonoBehaviour
 		// This runs after every hit. At zero or below the enemy drops coins and is destroyed;
 		// otherwise it blinks for 0.1 seconds.
 		if (Hp <= 0) {	
+			// Destroy waits for the end of the frame, so a second hit in the same frame finds the
+			// script off and drops nothing more.
+			if (!enabled) yield break;
+			enabled = false;
 			if (gameObject.name.Substring(0,3) == "Big") {
 				// Range(0, 40) picks index 0 to 39, so CoinKakuritu needs at least 40 entries,
 				// each a valid CoinObj index. Big enemies drop five coins for 30 points.
