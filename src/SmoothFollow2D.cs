@@ -30,7 +30,7 @@ public class SmoothFollow2D : MonoBehaviour {
 	void Update () {
 		///shake
 		time_update += Time.deltaTime;
-        	if (time_update >= 0.02f){
+        	while (time_update >= 0.02f){
         	time_update-= 0.02f;
 		t_posi = transform.localPosition;
 		t_posi.y -= kamera_bottom;
@@ -42,7 +42,7 @@ public class SmoothFollow2D : MonoBehaviour {
 			ymove = true;
 		}
 		if(Mathf.Abs(play_posi.y) > 0.01f && ymove == true){
-		float newPosX = Mathf.SmoothDamp( thisTransform.position.y, target.position.y + kamera_bottom, ref velocity.y, smoothTime );
+		float newPosX = Mathf.SmoothDamp( thisTransform.position.y, target.position.y + kamera_bottom, ref velocity.y, smoothTime, Mathf.Infinity, 0.02f );
 		var posi = thisTransform.position;
 		posi.y = newPosX;
 		thisTransform.position = posi;
@@ -52,7 +52,7 @@ public class SmoothFollow2D : MonoBehaviour {
 		}
 		
 
-		float newPosX2 = Mathf.SmoothDamp( thisTransform.position.x, target.position.x, ref velocity.x, smoothTime );
+		float newPosX2 = Mathf.SmoothDamp( thisTransform.position.x, target.position.x, ref velocity.x, smoothTime, Mathf.Infinity, 0.02f );
 		var posi1 = thisTransform.position;
 		posi1.x = newPosX2;
 		thisTransform.position = posi1;

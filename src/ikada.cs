@@ -52,7 +52,7 @@ public class ikada : MonoBehaviour
 	{
 		bool lf = true;
 		this.time_update += Time.deltaTime;
-		if ((this.time_update >= 0.02f))
+		while ((this.time_update >= 0.02f))
 		{
 			this.time_update -= 0.02f;
 			Vector3 vector;
@@ -125,7 +125,7 @@ public class ikada : MonoBehaviour
 				this.backwardSpeed = 0;
 			}
 			vector.y = (num * this.UpDown);
-			vector *= Time.deltaTime;
+			vector *= 0.02f;
 			transform.position = (transform.position + vector);
 			if (this.playerColiBoo)
 			{

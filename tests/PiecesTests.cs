@@ -174,12 +174,16 @@ public class PiecesTests : GameTest
 			raft.particle = Add<ParticleSystem> (Obj ("splash"));
 			Piece ("attack_coli");
 		});
+		// At 100 frames a second the raft keeps the pace it has at 50.
+		Host.frameTime = 0.01f;
 		Transform raft = Find ("raft").transform;
 		Host.Run (0.5f);
 		Assert.Equal (0, raft.position.x);
 		Host.Enter (Find ("raft"), Find ("attack_coli"));
 		Assert.True (Get<ParticleSystem> ("splash").enableEmission);
-		Host.Run (3);
+		Host.Run (0.6f);
+		Assert.Equal (1.64f, raft.position.x, 1);
+		Host.Run (2.4f);
 		Assert.Equal (3, raft.position.x);
 		Assert.InRange (Player.transform.position.x, 2.8f, 3.2f);
 	}

@@ -80,8 +80,9 @@ public class StageTests : GameTest
 		Host.Frames (10);
 		Assert.Equal (x, X);
 
-		// A second's walk and a jump's rise cover the same ground at 100 and 25 frames a second as at 50.
-		float[] frame = { 0.02f, 0.01f, 0.04f }, walked = new float[3], rose = new float[3];
+		// A second's walk, the camera's follow and a jump's rise cover the same ground at 100 and 25
+		// frames a second as at 50.
+		float[] frame = { 0.02f, 0.01f, 0.04f }, walked = new float[3], rose = new float[3], followed = new float[3];
 		for (int i = 0; i < 3; i++) {
 			Host.frameTime = frame[i];
 			Host.touches.Clear ();
@@ -90,6 +91,7 @@ public class StageTests : GameTest
 			Host.touches.Add (right);
 			Host.Run (1);
 			walked[i] = X;
+			followed[i] = Find ("Main Camera").transform.position.x;
 			St.jumpbutton = true;
 			Host.Run (0.2f);
 			rose[i] = Player.transform.position.y;
@@ -98,6 +100,8 @@ public class StageTests : GameTest
 		Assert.Equal (walked[0], walked[2], 1);
 		Assert.Equal (rose[0], rose[1], 1);
 		Assert.Equal (rose[0], rose[2], 1);
+		Assert.Equal (followed[0], followed[1], 1);
+		Assert.Equal (followed[0], followed[2], 1);
 	}
 
 	[Fact]

@@ -65,20 +65,23 @@ namespace UnityEngine
 		public static float Sin (float f) { return (float)Math.Sin (f); }
 		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
 
-		// A critically damped spring toward target, taking about smoothTime to get there.
-		public static float SmoothDamp (float current, float target, ref float currentVelocity, float smoothTime)
+		public const float Infinity = float.PositiveInfinity;
+
+		// A critically damped spring toward target, taking about smoothTime to get there over steps of
+		// deltaTime, each step's pull capped by maxSpeed.
+		public static float SmoothDamp (float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
 		{
 			smoothTime = Math.Max (0.0001f, smoothTime);
 			float omega = 2f / smoothTime;
-			float x = omega * Time.deltaTime;
+			float x = omega * deltaTime;
 			float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
-			float change = current - target;
-			float temp = (currentVelocity + omega * change) * Time.deltaTime;
+			float change = Math.Max (-maxSpeed * smoothTime, Math.Min (maxSpeed * smoothTime, current - target));
+			float temp = (currentVelocity + omega * change) * deltaTime;
 			currentVelocity = (currentVelocity - omega * temp) * exp;
-			float output = target + (change + temp) * exp;
+			float output = current - change + (change + temp) * exp;
 			if ((target - current > 0) == (output > target)) {
 				output = target;
-				currentVelocity = Time.deltaTime > 0 ? (output - target) / Time.deltaTime : 0;
+				currentVelocity = deltaTime > 0 ? (output - target) / deltaTime : 0;
 			}
 			return output;
 		}
